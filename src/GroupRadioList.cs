@@ -623,6 +623,13 @@ namespace Obmelor
                 {
                     string myItemText = Items[i].ToString();
                     object myItem = Items[i];
+                    // The matching row leaves the bound table, and with it the list, so the same
+                    // index is read again.
+                    if (FilterItemOnProperty(myItem, this.ValueMember).ToString() == myRequestedValue)
+                    {
+                        _DataSource.Rows.Remove(((DataRowView)myItem).Row);
+                        i--;
+                    }
                 }
             }
             catch (Exception e)

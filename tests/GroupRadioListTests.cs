@@ -126,6 +126,31 @@ namespace Obmelor.Tests
                 Assert.Equal(Inner(list).Width / 3, Inner(list).ColumnWidth);
             }
         }
+
+        [Fact]
+        public void RemoveItemValueFromDataSource()
+        {
+            using (Form form = new Form())
+            {
+                DataTable table = new DataTable();
+                table.Columns.Add("Name");
+                table.Columns.Add("Code");
+                table.Rows.Add("One", "1");
+                table.Rows.Add("Two", "2");
+                table.Rows.Add("Three", "3");
+                RadioListBox box = new RadioListBox();
+                form.Controls.Add(box);
+                box.SetDataSource(table, "Name", "Code", "");
+
+                box.RemoveItemValueFromDataSource("2");
+                Assert.Equal(new[] { "1", "3" }, Values(box));
+                box.SelectedIndex = 1;
+                Assert.Equal("3", box.GetSelectedDataRow()["Code"]);
+
+                box.RemoveItemValueFromDataSource("7");
+                Assert.Equal(new[] { "1", "3" }, Values(box));
+            }
+        }
     }
 
     public class HorizonalRadioListTests

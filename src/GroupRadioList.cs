@@ -366,7 +366,8 @@ namespace Obmelor
             set
             {
                 // The index counts up through the rows until a match is found. If nothing matches
-                // it ends at -1. Values are compared as strings.
+                // it ends at -1. Values are compared as strings. The button of the found row is
+                // checked and the other is not; with no match, neither is.
                 _SelectedIndex = -1;
                 if (_DataSource != null)
                 {
@@ -385,6 +386,8 @@ namespace Obmelor
                         _SelectedIndex = -1;
                     }
                 }
+                innerRadioButton1.Checked = _SelectedIndex == 0;
+                innerRadioButton2.Checked = _SelectedIndex == 1;
             }
             get
             {

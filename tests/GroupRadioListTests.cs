@@ -166,7 +166,7 @@ namespace Obmelor.Tests
         }
 
         [Fact]
-        public void BindShowsTheDefault()
+        public void BindShowsAndChecksTheDefault()
         {
             using (Form form = new Form())
             {
@@ -177,6 +177,12 @@ namespace Obmelor.Tests
                 RadioButton first = (RadioButton)pair.Controls[0], second = (RadioButton)pair.Controls[1];
                 Assert.Equal(new[] { "SI", "Imperial" }, new[] { first.Text, second.Text });
                 Assert.Equal("imp", pair.SelectedValue);
+                Assert.True(second.Checked);
+                Assert.False(first.Checked);
+
+                pair.SelectedValue = "si";
+                Assert.True(first.Checked);
+                Assert.False(second.Checked);
 
                 DataTable three = Systems();
                 three.Rows.Add("Other", "x");

@@ -22,7 +22,7 @@ namespace Obmelor
         private RadioListBox innerListBox;
 
         private int _ListBoxTop = 2;
-        [System.ComponentModel.DefaultValue(1)]
+        [System.ComponentModel.DefaultValue(2)]
         public int ListBoxTop
         {
             get { return _ListBoxTop; }
@@ -30,7 +30,7 @@ namespace Obmelor
         }
 
         private int _ListBoxLeft = 2;
-        [System.ComponentModel.DefaultValue(1)]
+        [System.ComponentModel.DefaultValue(2)]
         public int ListBoxLeft
         {
             get { return _ListBoxLeft; }
@@ -230,6 +230,7 @@ namespace Obmelor
 		protected override void OnResize(System.EventArgs eventargs)
 		{
             _Layout();
+            base.OnResize(eventargs);
 		}
 
         private void _Layout()
@@ -316,9 +317,9 @@ namespace Obmelor
 
         public void SetDataSource(DataTable dataSrc, string DisplayMemberName, string ValueMemberName, string DefaultValue)
         {
-            // No more than two rows are accepted, because there are only two buttons. Rows 0 and 1
+            // Exactly two rows are accepted, because there are only two buttons. Rows 0 and 1
             // are read below.
-            if (dataSrc.Rows.Count > 2)
+            if (dataSrc.Rows.Count != 2)
             {
                 throw (new System.IndexOutOfRangeException("Only Support 2 radio button!!"));
             }
@@ -413,7 +414,7 @@ namespace Obmelor
         }
 
         private Int32 _ListBoxLeft = 4;
-        [System.ComponentModel.DefaultValue(1)]
+        [System.ComponentModel.DefaultValue(4)]
         public int ListBoxLeft
         {
             get { return _ListBoxLeft; }
@@ -480,6 +481,7 @@ namespace Obmelor
         protected override void OnResize(EventArgs eventargs)
         {
             _Layout();
+            base.OnResize(eventargs);
         }
 
         private void innerRadioButton_OnRadioButtonClick(object sender, EventArgs e)
@@ -574,7 +576,7 @@ namespace Obmelor
 
         private DataTable _DataSource;
         #region transparent property
-        [System.ComponentModel.DefaultValue(false)]
+        [System.ComponentModel.DefaultValue(true)]
         public bool Transparent
         {
             get { return IsTransparent; }
@@ -741,7 +743,7 @@ namespace Obmelor
 			}
 			else	
 			{
-				tb=SystemBrushes.FromSystemColor(this.ForeColor);
+				tb=this.ForeColor.IsSystemColor ? SystemBrushes.FromSystemColor(this.ForeColor) : new SolidBrush(this.ForeColor);
 			}
 
             Rectangle rect = e.Bounds;

@@ -56,6 +56,13 @@ namespace Obmelor.Tests
                 Assert.Equal(new[] { "2", "3" }, Values(Inner(list)));
                 Assert.Equal("3", list.SelectedValue);
 
+                // Options are painted in the list's fore colour, which need not be a system colour.
+                list.ForeColor = System.Drawing.Color.DarkBlue;
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(list.Width, list.Height))
+                {
+                    Inner(list).DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, list.Width, list.Height));
+                }
+
                 list.setDataSource(Units(typeof(string), "False"), "Length", "SIDisplayName", "Value", "");
                 Assert.Equal(new[] { "2", "3" }, Values(Inner(list)));
                 Assert.Equal(-1, Inner(list).SelectedIndex);

@@ -626,7 +626,6 @@ namespace Obmelor
             {
                 for (int i = 0; i < Items.Count; i++)
                 {
-                    string myItemText = Items[i].ToString();
                     object myItem = Items[i];
                     // The matching row leaves the bound table, and with it the list, so the same
                     // index is read again.

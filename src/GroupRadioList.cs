@@ -705,7 +705,7 @@ namespace Obmelor
 
 			// The radio glyph is given a square as wide as the font height. The text begins 2 px
 			// to the right of it.
-			int ItemHeight=e.Font.Height;
+			int GlyphSize=e.Font.Height;
 
             // Only an item whose state is exactly Selected uses the system background. Every other
             // item gets the flat control-coloured fill when transparent.
@@ -746,10 +746,10 @@ namespace Obmelor
 			}
 
             Rectangle rect = e.Bounds;
-            rect.Width = ItemHeight;
+            rect.Width = GlyphSize;
 			RadioButtonRenderer.DrawRadioButton(e.Graphics, rect.Location, rbState);
 
-            rect = new Rectangle(e.Bounds.X + ItemHeight + 2, e.Bounds.Y, e.Bounds.Width - ItemHeight - 2, e.Bounds.Height);
+            rect = new Rectangle(e.Bounds.X + GlyphSize + 2, e.Bounds.Y, e.Bounds.Width - GlyphSize - 2, e.Bounds.Height);
             if (!String.IsNullOrEmpty(this.DisplayMember))
             {
                 // When DisplayMember is set, items are taken to be DataRowView, which is what

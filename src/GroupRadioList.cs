@@ -195,7 +195,7 @@ namespace Obmelor
             innerListBox.ChangeDisplayName(DisplayMemberName);
         }
 
-		#region 2-2. Constructor without IContainer reference
+		#region Constructor without IContainer reference
 		public GroupRadioList()
 		{
 			InitializeComponent();
@@ -208,7 +208,7 @@ namespace Obmelor
 			this.Controls.Add(innerListBox);
 		}
 		#endregion
-		#region 2-4. Constructor with IContainer reference
+		#region Constructor with IContainer reference
 		public GroupRadioList(System.ComponentModel.IContainer container)
 		{
 			// Adding to the container lets it dispose this control along with its other
@@ -426,7 +426,7 @@ namespace Obmelor
 
         private System.ComponentModel.IContainer components=null;
 
-        #region 2-2. Constructor without IContainer reference
+        #region Constructor without IContainer reference
         public HorizonalRadioList()
         {
             InitializeComponent();
@@ -438,7 +438,7 @@ namespace Obmelor
             this.Controls.Add(innerRadioButton2);
         }
         #endregion
-        #region 2-4. Constructor with IContainer reference
+        #region Constructor with IContainer reference
         public HorizonalRadioList(System.ComponentModel.IContainer container)
         {
             container.Add(this);
@@ -669,7 +669,7 @@ namespace Obmelor
 
         private Brush TransparentBrush = SystemBrushes.Control;
 
-		#region 1. Constructor
+		#region Constructor
 		public RadioListBox()
 		{
 			this.DrawMode=DrawMode.OwnerDrawFixed;
